@@ -128,7 +128,6 @@ namespace NorvaRix
                 _FeedsSpeedsTable = new DataTable();
                 _FeedsSpeedsTable.Columns.Add("Key", typeof(int));
                
-                ToolTechnoDataGrid.DataSource = _FeedsSpeedsTable;
             
             }
             catch (Exception ex)
@@ -264,6 +263,8 @@ namespace NorvaRix
             PartMaterial3.Text = _szPartMaterial3;
             // The rows are filled only after the columns for the loaded CAM class exist.
             _TDM2CAMUtil.GetToolTechnoTable(ref _FeedsSpeedsTable);
+            // Bound only now: Mono's grid shows no column added to a table after binding.
+            ToolTechnoDataGrid.DataSource = _FeedsSpeedsTable;
             // With no rows, the index keeps its earlier value.
             if (_FeedsSpeedsTable.Rows.Count > 0)
             {

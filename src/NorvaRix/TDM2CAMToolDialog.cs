@@ -661,11 +661,11 @@ namespace NorvaRix
             // Search order is the solid directory, the user image directory, then the image
             // directory. The last path is tried even when missing, and the failing Bitmap
             // constructor leaves the picture empty.
-            string sFile = _SolidDir + "\\" + ToolIdTextBox.Text + ".png";
+            string sFile = Path.Combine(_SolidDir, ToolIdTextBox.Text + ".png");
             if (!File.Exists(sFile))
-                sFile = _ImageUserDir + "\\" + ToolIdTextBox.Text + ".png";
+                sFile = Path.Combine(_ImageUserDir, ToolIdTextBox.Text + ".png");
             if (!File.Exists(sFile))
-                sFile = _ImageDir + "\\" + ToolIdTextBox.Text + ".png";
+                sFile = Path.Combine(_ImageDir, ToolIdTextBox.Text + ".png");
 
             _TDM2CAMUtil.DebugWrite("Show Bitmap " + sFile);
             try
@@ -1167,8 +1167,8 @@ namespace NorvaRix
                 string sToolID = ToolListGridView.Rows[iCntr].Cells["_Id"].Value.ToString();
                 string sToolNb = "";
                 // Without this column every tool number is sent as an empty string.
-                if (ToolListGridView.Columns.Contains("ToolNB"))
-                    sToolNb = ToolListGridView.Rows[iCntr].Cells["ToolNB"].Value.ToString();
+                if (ToolListGridView.Columns.Contains("ToolNb"))
+                    sToolNb = ToolListGridView.Rows[iCntr].Cells["ToolNb"].Value.ToString();
                 string cutTime = "0.0";
                 if (ToolListGridView.Columns.Contains("ToolCutTime"))
                 {
