@@ -1,7 +1,6 @@
 // Stand-in for the CAM system, the host program that opens the TDM2CAM dialogs as a plug-in; it is
 // not rebuilt. CAMDocument is a plain document opened from a small XML part file (sample:
 // examples/TDM2CAMHost/Sample.part.xml) that keeps what the dialogs hand to the CAM system.
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
