@@ -100,9 +100,9 @@ namespace EvmeVan
                 {
                     _bIXVANORConnected = false;
                     DebugWrite("Error while initialize mapping!");
-                    // Only _mapping is cleared here, so _mappingMLCAM stays set and LoadToolList
-                    // still calls InitAndMap on it after a failed init.
+                    // Both are cleared, so no loader calls InitAndMap on a failed init.
                     _mapping = null;
+                    _mappingMLCAM = null;
                     return false;
                 }
             }
@@ -230,8 +230,8 @@ namespace EvmeVan
                                 italnParameterDefaultVal = keyvalue.Value.sVal;
                             }
 
-                            // Add throws on a duplicate parameter id; the catch below then
-                            // silently stops the whole scan, keeping only the tools already added.
+                            // Add throws on a duplicate parameter id; the catch below passes
+                            // that on, so the caller reports it.
                             dictToolparameter.Add(tooldata.m_sParameterId, italnParameterDefaultVal);
                         }
 
@@ -240,6 +240,7 @@ namespace EvmeVan
                 }
                 catch (System.Exception)
                 {
+                    throw;
                 }
             }
 
@@ -294,6 +295,7 @@ namespace EvmeVan
                 }
                 catch (System.Exception)
                 {
+                    throw;
                 }
             }
 
@@ -305,9 +307,9 @@ namespace EvmeVan
             SolidDir = "";
 
             string str = "";
-            // Unlike the loaders, this does not check _mapping for null and fails before
-            // ConntectToDB has succeeded.
-            _mapping.GetSolidDir(ref str);
+            // Like the loaders, this gives an empty result before ConntectToDB has succeeded.
+            if (null != _mapping)
+                _mapping.GetSolidDir(ref str);
 
             // Every semicolon is removed, not just a trailing one, so a value such as "C:\solids;"
             // becomes "C:\solids".
@@ -318,13 +320,16 @@ namespace EvmeVan
             BMPDir = "";
 
             string str = "";
-            _mapping.GetImageDir(ref str);
+            if (null != _mapping)
+                _mapping.GetImageDir(ref str);
 
             BMPDir = str.Replace(";", "");
         }
         public void GetSystemData(ref string sSystemData)
         {
             sSystemData = "";
+            if (null == _mapping)
+                return;
 
             List<Tuple<string, string>> listSysdata = new List<Tuple<string, string>>();
             _mapping.GetSystemData(ref listSysdata);
@@ -370,7 +375,8 @@ namespace EvmeVan
         {
             Dictionary<string, MappingVal> map = new Dictionary<string, MappingVal>();
 
-            _mapping.GetDestParameterMap(ref map, true);
+            if (null != _mapping)
+                _mapping.GetDestParameterMap(ref map, true);
 
             ClrTlsExtWrapper.MappingVal sParameterSetup;
             foreach (KeyValuePair<string, ClrTlsExtWrapper.MappingVal> kv in map)
@@ -441,8 +447,8 @@ namespace EvmeVan
                     lListData.Add(sinListData);
                 }
 
-                // shReplace stays 0 whether or not the list exists; the dialog only lets the user
-                // cancel the upload.
+                // shReplace is 1 when the user confirms that an existing list's positions are
+                // deleted first.
                 short shReplace = 0;
                 bool bReplace = false;
                 // Passed unchanged to UpSertList on every call.
@@ -459,6 +465,7 @@ namespace EvmeVan
                     {
                         return;
                     }
+                    shReplace = 1;
                 }
 
                 Boolean bRes = _mapping.UpSertList(sListID, sProgram, sPart, sMachine, lListData, shReplace, shIntersection);
@@ -479,14 +486,16 @@ namespace EvmeVan
         public string GetItemID()
         {
             string sItemID = "";
-            _mapping.GetItemId(ref sItemID);
+            if (null != _mapping)
+                _mapping.GetItemId(ref sItemID);
 
             return sItemID;
         }
         public string GetCADId()
         {
             string sCADID = "";
-            _mapping.GetCadId(ref sCADID);
+            if (null != _mapping)
+                _mapping.GetCadId(ref sCADID);
 
             return sCADID;
         }

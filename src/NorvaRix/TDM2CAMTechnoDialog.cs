@@ -56,9 +56,8 @@ namespace NorvaRix
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
-                    // If the CAM utility cannot be created, the constructor returns here. The
-                    // configuration and database steps below are then skipped.
-                    return;
+                    // Without the CAM utility the dialog can't work, so construction fails.
+                    throw;
                 }
                 if (iCAMOject != null)
                 {
@@ -242,8 +241,8 @@ namespace NorvaRix
                 _FeedsSpeedsTable.Columns.RemoveAt(1);
 
 	        // This must run before GetLoadedCAMClass, because it loads the tool whose class is
-	        // read.
-	        GetDataFromPartAndTool();
+	        // read. Without the operation's tool the grid stays empty.
+	        bool bToolFound = GetDataFromPartAndTool() == 0;
 
             List<string> ftVec = new List<string>();
             string szCAMClass = "";
@@ -262,7 +261,8 @@ namespace NorvaRix
             PartMaterial2.Text = _szPartMaterial2;
             PartMaterial3.Text = _szPartMaterial3;
             // The rows are filled only after the columns for the loaded CAM class exist.
-            _TDM2CAMUtil.GetToolTechnoTable(ref _FeedsSpeedsTable);
+            if (bToolFound)
+                _TDM2CAMUtil.GetToolTechnoTable(ref _FeedsSpeedsTable);
             // Bound only now: Mono's grid shows no column added to a table after binding.
             ToolTechnoDataGrid.DataSource = _FeedsSpeedsTable;
             // With no rows, the index keeps its earlier value.
@@ -280,7 +280,10 @@ namespace NorvaRix
         private void ToolTechnoDataGrid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             int iRow = e.RowIndex;
-            _SelectedFeedSpeedIndex = iRow;
+            // A header (row -1) applies nothing.
+            if (iRow < 0)
+                return;
+            _SelectedFeedSpeedIndex = Convert.ToInt32(ToolTechnoDataGrid.Rows[iRow].Cells["Key"].Value);
             ApplySelectedFeedsAndSpeeds();
             this.Close();
         }
@@ -288,7 +291,10 @@ namespace NorvaRix
         private void ToolTechnoDataGrid_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             int iRow = e.RowIndex;
-            _SelectedFeedSpeedIndex = iRow;
+            // The row's Key, not its place, so a sorted grid selects the row clicked; a header
+            // click keeps the choice.
+            if (iRow >= 0)
+                _SelectedFeedSpeedIndex = Convert.ToInt32(ToolTechnoDataGrid.Rows[iRow].Cells["Key"].Value);
         }
 
         private void ApplyButton_Click(object sender, EventArgs e)

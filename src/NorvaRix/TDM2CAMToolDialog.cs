@@ -70,14 +70,13 @@ namespace NorvaRix
                 //---------------------------------------------------
                 try
                 {
-                    // On failure the constructor returns before any interface cast or DB
-                    // connection. Every handler field is left null and no tab is removed.
+                    // On failure construction fails, as without a database connection.
                     _ICAMAcces = new TDM2CAMUtil.CAMUtility();
                 }
                 catch (Exception ex)
                 {
                     _TDM2CAMUtil.DebugWrite("fatal Error: Interface ITDM2CAMAccess not found! Message: " + ex.Message);
-                    return;
+                    throw;
                 } 
 
                 if (iCAMOject != null)
@@ -540,9 +539,8 @@ namespace NorvaRix
         private void ToolListGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
 
-            // SelectedIndex counts only the pages still present. With all four pages, index 2 is
-            // the import page.
-            if (tabControl1.SelectedIndex != 2) //No import in case of ToolList Import / Export
+            // Compared by page, as removed pages shift the indexes.
+            if (tabControl1.SelectedTab != tabImportToolList) //No import in case of ToolList Import / Export
             {
                 createTool_Click(sender, e);
             }
@@ -583,7 +581,8 @@ namespace NorvaRix
             {
                 LoadTool();
 
-                // create tool entry in tool grid
+                // create tool entry in tool grid, also when no other key cleared it first
+                ToolListGridView.Rows.Clear();
                 ToolListGridView.Rows.Add();
                 ToolListGridView.Rows[0].Cells["_Id"].Value = ToolIdTextBox.Text;
                 UpdateToolListGridViewWithLoadedTool(0);
@@ -653,6 +652,7 @@ namespace NorvaRix
         {
             if (ResetModeTextBox) ToolIdTextBox.Text = "";
             ToolDetailsGridView.Rows.Clear();
+            if (Tool2DGraphic.Image != null) Tool2DGraphic.Image.Dispose();
             Tool2DGraphic.Image = null;
         }
 
@@ -670,7 +670,9 @@ namespace NorvaRix
             _TDM2CAMUtil.DebugWrite("Show Bitmap " + sFile);
             try
             {
-                // Bitmap(string) keeps the file open for as long as the image exists.
+                // Bitmap(string) keeps the file open for as long as the image exists, so the
+                // old one is disposed.
+                if (Tool2DGraphic.Image != null) Tool2DGraphic.Image.Dispose();
                 Bitmap theImage = new Bitmap(sFile);
                 Tool2DGraphic.Image = theImage;
             }
@@ -972,16 +974,24 @@ namespace NorvaRix
 
         /// <summary>
         /// Runs on every text change, including typing, selection and the ResetText in the machine
-        /// filter handler.
+        /// filter handler. Only a listed ID is loaded here; TLListComboBox_KeyDown loads any typed
+        /// ID on Enter.
         /// </summary>
         private void TLListComboBox_TextChanged(object sender, EventArgs e)
         {
             //if list selected, updat tool list grid and workpiece / NC Program texts for selected tool list
             //TLListComboBox is only populated with filtered values so no need to filter.
             string sToollistId = TLListComboBox.Text;
-            updateListOfToolListTools(sToollistId);
+            if (TLListComboBox.Items.Contains(sToollistId))
+                updateListOfToolListTools(sToollistId);
             updateNCProgWorkpiece(sToollistId);
             
+        }
+
+        private void TLListComboBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (Keys.Return == e.KeyCode)
+                updateListOfToolListTools(TLListComboBox.Text);
         }
 
         //triggers tool list selector update when machine name is changed
@@ -992,14 +1002,14 @@ namespace NorvaRix
             TLListComboBox.ResetText();
             ToolListGridView.Rows.Clear();
             string sfilterMachine = TLListMachineFilterComboBox.Items[TLListMachineFilterComboBox.SelectedIndex].ToString();
-            // A list ID is kept only when its LISTID tuple comes before its MACHINENAME tuple. The
-            // break then skips the rest of that list. Lists without a MACHINENAME tuple are never
-            // offered, even with the empty filter.
+            // The list ID is read first, wherever its tuple stands. The break then skips the rest
+            // of that list. Lists without a MACHINENAME tuple are never offered, even with the
+            // empty filter.
             for (int iToolListCount = 0; iToolListCount < _ToolListListTuple_StringString.Count; iToolListCount++)
             {
                 //getting the ToolList ID. Not guaranteed that the first tuple is the list ID so cannot be done on the initialization of this.
-                string sToolListstr = "";
                 List<Tuple<string, string>> tuple = _ToolListListTuple_StringString[iToolListCount];
+                string sToolListstr = tuple.Where(t => t.Item1 == "LISTID").Select(t => t.Item2).FirstOrDefault() ?? "";
                 for (int iTupleCount = 0; iTupleCount < tuple.Count; iTupleCount++)
                 {
                     if (tuple[iTupleCount].Item1 == "LISTID")
@@ -1837,6 +1847,7 @@ namespace NorvaRix
             this.TLListComboBox.Size = new System.Drawing.Size(121, 21);
             this.TLListComboBox.TabIndex = 11;
             this.TLListComboBox.TextChanged += new System.EventHandler(this.TLListComboBox_TextChanged);
+            this.TLListComboBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TLListComboBox_KeyDown);
             // 
             // WPLabel
             // 

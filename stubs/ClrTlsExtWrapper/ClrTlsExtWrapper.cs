@@ -348,7 +348,9 @@ namespace ClrTlsExtWrapper
         }
 
         /// <summary>
-        /// Creates the list or replaces its positions with those given, then writes the data file.
+        /// Creates the list or updates it, then writes the data file. With shReplace not 0 all its
+        /// positions are deleted first; else each position given updates the one at its place,
+        /// keeping that one's other data, or is added.
         /// </summary>
         public bool UpSertList(string sListId, string sProgram, string sPart, string sMachine, List<clrListList> lListData, short shReplace, short shIntersection)
         {
@@ -361,16 +363,21 @@ namespace ClrTlsExtWrapper
             list.SetAttributeValue("machine", sMachine);
             list.SetAttributeValue("program", sProgram);
             list.SetAttributeValue("part", sPart);
-            list.Elements("position").Remove();
+            if (shReplace != 0)
+                list.Elements("position").Remove();
 
             for (int i = 0; i < lListData.Count; i++)
             {
-                list.Add(new XElement("position",
-                    new XAttribute("listpos", i + 1),
-                    new XAttribute("tool", lListData[i].sToolId),
-                    new XAttribute("techno", ""),
-                    new XAttribute("number", lListData[i].sToolNum),
-                    new XAttribute("cuttime", lListData[i].sCutTime)));
+                string sListPos = (i + 1).ToString();
+                XElement position = list.Elements("position").FirstOrDefault(p => (string)p.Attribute("listpos") == sListPos);
+                if (position == null)
+                {
+                    position = new XElement("position", new XAttribute("listpos", sListPos), new XAttribute("techno", ""));
+                    list.Add(position);
+                }
+                position.SetAttributeValue("tool", lListData[i].sToolId);
+                position.SetAttributeValue("number", lListData[i].sToolNum);
+                position.SetAttributeValue("cuttime", lListData[i].sCutTime);
             }
 
             try

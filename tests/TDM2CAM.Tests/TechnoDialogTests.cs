@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CAMSystem;
@@ -33,7 +34,8 @@ namespace TDM2CAM.Tests
             Assert.Equal(3, grid.RowCount);
             Assert.Equal("2500", grid.Rows[2].Cells["spindle_speed"].Value);
 
-            Call(dialog, "ToolTechnoDataGrid_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 2));
+            grid.Sort(grid.Columns["spindle_speed"], ListSortDirection.Ascending);
+            Call(dialog, "ToolTechnoDataGrid_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 0));
 
             Assert.Equal(new[] { Pair("spindle_speed", "2500"), Pair("feedrate", "400"), Pair("cutting_speed", "80") }, document.OperationSpeedsAndFeeds);
             Assert.True(dialog.IsDisposed || !dialog.Visible);

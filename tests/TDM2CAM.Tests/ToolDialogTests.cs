@@ -127,7 +127,6 @@ namespace TDM2CAM.Tests
             Assert.Equal(FlatStyle.Flat, ClassButton(dialog, "FinishingEndMill").FlatStyle);
 
             TextBox idBox = Get<TextBox>(dialog, "ToolIdTextBox");
-            Call(dialog, "ToolIdTextBoxKeyDown", idBox, new KeyEventArgs(Keys.T));
             idBox.Text = "T2002";
             Call(dialog, "ToolIdTextBoxKeyDown", idBox, new KeyEventArgs(Keys.Return));
             Assert.Equal("Grooving insert 3mm", Details(dialog)["Name"]);
@@ -135,6 +134,7 @@ namespace TDM2CAM.Tests
             Assert.Equal(FlatStyle.Flat, ClassButton(dialog, "Groove").FlatStyle);
             Assert.Null(Get<PictureBox>(dialog, "Tool2DGraphic").Image);
 
+            Call(dialog, "ToolIdTextBoxKeyDown", idBox, new KeyEventArgs(Keys.T));
             idBox.Text = "T9999";
             Assert.Contains("Load TDM Tool T9999 failed!",
                 Answering(DialogResult.OK, () => Call(dialog, "ToolIdTextBoxKeyDown", idBox, new KeyEventArgs(Keys.Return))));
@@ -192,6 +192,7 @@ namespace TDM2CAM.Tests
                 DataGridView grid = Get<DataGridView>(techno, "ToolTechnoDataGrid");
                 iRows = grid.RowCount;
                 Call(techno, "ToolTechnoDataGrid_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(0, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                Call(techno, "ToolTechnoDataGrid_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                 Get<Button>(techno, "button2").PerformClick();
             });
 
@@ -238,8 +239,16 @@ namespace TDM2CAM.Tests
             NewDatabase();
             TDM2CAMToolDialog dialog = ShowToolDialog(OpenPart());
             SelectTab(dialog, "tabImportToolList");
+            ComboBox lists = Get<ComboBox>(dialog, "TLListComboBox");
 
-            List<string> texts = Answering(DialogResult.OK, () => Get<ComboBox>(dialog, "TLListComboBox").Text = "TL999");
+            List<string> texts = Answering(DialogResult.OK, () =>
+            {
+                lists.SelectedIndex = 0;
+                Get<ComboBox>(dialog, "TLListMachineFilterComboBox").SelectedIndex = 2;
+                lists.Text = "TL";
+                lists.Text = "TL999";
+                Call(dialog, "TLListComboBox_KeyDown", lists, new KeyEventArgs(Keys.Return));
+            });
 
             Assert.Equal(new[] { "Load TDM Tool List TL999 failed!" }, texts);
             dialog.Close();
@@ -281,6 +290,12 @@ namespace TDM2CAM.Tests
                 Answering(DialogResult.No, () => transfer.PerformClick()));
 
             Assert.Equal(2, XDocument.Load(sData).Descendants("list").First().Elements("position").Count());
+
+            ToolGrid(dialog).Rows[1].Cells["ToolCutTime"].Value = "0.75";
+            Answering(DialogResult.OK, () => transfer.PerformClick());
+            XElement list = XDocument.Load(sData).Descendants("list").First();
+            Assert.Equal(new[] { "T1001", "T1003", "T1002" }, list.Elements("position").Select(p => (string)p.Attribute("tool")));
+            Assert.Empty(list.Descendants("value"));
             dialog.Close();
         }
 
