@@ -4,6 +4,7 @@ using System.IO;
 using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using NorvaRixInterface;
 
 namespace EvmeVan
 {
@@ -111,14 +112,12 @@ namespace EvmeVan
                 // The wrapper's inner message is rethrown as a plain Exception, so callers only
                 // need to catch System.Exception.
                 DebugWrite("Error while initialize mapping!\n" + ex.GetErrMsgNr() + "\n" + ex.GetLastInnerMsg());
-                Exception e = new Exception(ex.GetLastInnerMsg());
-                throw e;
+                throw new Exception(ex.GetLastInnerMsg());
             }
             catch (ClrTlsExtWrapper.WrapperException.InitializationException ix)
             {
                 DebugWrite("Error while connecting to IXVANOR!\n" + ix.Message);
-                Exception e = new Exception("Error while connecting to IXVANOR!\nPlease check ini file (" + sIniFile + ")");
-                throw e;
+                throw new Exception("Error while connecting to IXVANOR!\nPlease check ini file (" + sIniFile + ")");
             }
 
             // Only reached on success; both failure paths return or throw, so the utility is never
@@ -221,18 +220,18 @@ namespace EvmeVan
 
                         for (int k = 0; k < vToollist[i].Count; k++)
                         {
-                            string italnParameterDefaultVal = "undefined";
+                            string sParameterValue = "undefined";
                             clrMappingValBase tooldata = vToollist[i][k];
 
                             Dictionary<int, MappingValPart> dictDataParts = tooldata.m_Val;
                             foreach (KeyValuePair<int, ClrTlsExtWrapper.MappingValPart> keyvalue in dictDataParts)
                             {
-                                italnParameterDefaultVal = keyvalue.Value.sVal;
+                                sParameterValue = keyvalue.Value.sVal;
                             }
 
                             // Add throws on a duplicate parameter id; the catch below passes
                             // that on, so the caller reports it.
-                            dictToolparameter.Add(tooldata.m_sParameterId, italnParameterDefaultVal);
+                            dictToolparameter.Add(tooldata.m_sParameterId, sParameterValue);
                         }
 
                         listOfTools.Add(dictToolparameter);
@@ -386,18 +385,16 @@ namespace EvmeVan
                 string sParameterName = kv.Key;
                 sParameterSetup = kv.Value;
 
-                string sParameterIXVANORId = sParameterSetup.sParameterName;
-
                 // A category of zero or less selects all parameters.
                 if ((0 >= iCategory) || (sParameterSetup.Category == iCategory))
                 {
                     Dictionary<int, MappingValPart> dict = sParameterSetup.Val;
                     foreach (KeyValuePair<int, ClrTlsExtWrapper.MappingValPart> kv2 in dict)
                     {
-                        // Category 4 holds cutting data per technology index, so only the part
+                        // Category SANDF holds cutting data per technology index, so only the part
                         // whose key equals seletedTechnoIndex is used; other categories take the
                         // last part.
-                        if (4 == sParameterSetup.Category)
+                        if ((int)eMappingCategory.SANDF == sParameterSetup.Category)
                         {
                             if (seletedTechnoIndex == kv2.Key)
                             {
@@ -450,11 +447,10 @@ namespace EvmeVan
                 // shReplace is 1 when the user confirms that an existing list's positions are
                 // deleted first.
                 short shReplace = 0;
-                bool bReplace = false;
                 // Passed unchanged to UpSertList on every call.
                 short shIntersection = 2;
 
-                bReplace = _mapping.ListExists(sListID);
+                bool bReplace = _mapping.ListExists(sListID);
                 if (bReplace)
                 {
                     // OK continues with the upload, Cancel returns without sending anything and
@@ -546,9 +542,9 @@ namespace EvmeVan
                         sParameterValue = kv2.Value.sVal;
                     }
 
-                    // Cutting data (category 4) and hidden parameters are left out; they are read
+                    // Cutting data (SANDF) and hidden parameters are left out; they are read
                     // through GetToolParameter or the techno table instead.
-                    if ((4 != sParameterSetup.Category) && (1 != sParameterSetup.HiddenFlag))
+                    if (((int)eMappingCategory.SANDF != sParameterSetup.Category) && (1 != sParameterSetup.HiddenFlag))
                     {
                         Tuple<string, string, string> sin_tstp = new Tuple<string, string, string>(sParameterIXVANORId, sParameterName, sParameterValue);
 

@@ -9,6 +9,7 @@ using TDM2CAMDialogInterface;
 using TDM2CAMUtil;
 using NorvaRix.Properties;
 using EvmeVan;
+using NorvaRixInterface;
 
 namespace NorvaRix
 {
@@ -309,8 +310,7 @@ namespace NorvaRix
             if (_CAMUtility.showFeedsAndSpeedsDialogInToolCreationDialog() == false) { 
                 // hier muss aus der Tabelle ische Feedsspeeds gezogen werden.
                 List<KeyValuePair<string,string>> ftpPairVector = new List<KeyValuePair<string,string>>();
-                int iStartIndex=4;
-                _TDM2CAMUtil.GetToolParameter(ref ftpPairVector,iStartIndex, _SelectedFeedSpeedIndex);
+                _TDM2CAMUtil.GetToolParameter(ref ftpPairVector, (int)eMappingCategory.SANDF, _SelectedFeedSpeedIndex);
                 _CAMUtility.ApplyFeedsAndSpeedsToCAMOperation(ftpPairVector);
             }
         }
