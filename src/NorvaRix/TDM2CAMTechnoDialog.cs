@@ -52,7 +52,7 @@ namespace NorvaRix
                 try
                 {
                     _CAMUtility = new CAMUtility();
-                    _ICAMAcces = (ITDM2CAMAccess)_CAMUtility;
+                    _ICAMAcces = _CAMUtility;
                 }
                 catch (Exception ex)
                 {
@@ -116,10 +116,9 @@ namespace NorvaRix
                     {
                         Cursor.Current = Cursors.Default;
                         _TDM2CAMUtil.DebugWrite("--- connection not ok");
-                        Exception exc = new Exception("Connection to TDM failed, please check " + pszIni);
                         // This is caught by the outer handler. That handler resets the cursor,
                         // shows the message and passes the exception on to the caller.
-                        throw exc;
+                        throw new Exception("Connection to TDM failed, please check " + pszIni);
 
                     }
                 }
@@ -166,8 +165,7 @@ namespace NorvaRix
             {
                 try
                 {
-                    string part1mat = GetPartMaterial1();
-                    _szPartMaterial = part1mat;
+                    _szPartMaterial = GetPartMaterial1();
                 }
                 catch (Exception ex)
                 {
@@ -177,8 +175,7 @@ namespace NorvaRix
                 {
                     try
                     {
-                        string part2mat = GetPartMaterial2();
-                        _szPartMaterial2 = part2mat;
+                        _szPartMaterial2 = GetPartMaterial2();
                     }
                     catch (Exception ex)
                     {
@@ -189,8 +186,7 @@ namespace NorvaRix
                 {
                     try
                     {
-                        string part3mat = GetPartMaterial3();
-                        _szPartMaterial3 = part3mat;
+                        _szPartMaterial3 = GetPartMaterial3();
                     }
                     catch (Exception ex)
                     {

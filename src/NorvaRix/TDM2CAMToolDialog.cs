@@ -117,7 +117,7 @@ namespace NorvaRix
 
                 try
                 {
-                    _IToolListImportHandler = (ITDM2CAMToolListImportHandler)_ICAMAcces; ;
+                    _IToolListImportHandler = (ITDM2CAMToolListImportHandler)_ICAMAcces;
                 }
                 catch (Exception ex)
                 {
@@ -130,7 +130,7 @@ namespace NorvaRix
                 {
                     // No tab depends on this handler. When the cast fails the field stays null,
                     // and tool creation passes no cutting data index (-1).
-                    _IFeedsAndSpeedsHandler = (ITDM2CAMFeedsAndSpeedsHandler)_ICAMAcces; ;
+                    _IFeedsAndSpeedsHandler = (ITDM2CAMFeedsAndSpeedsHandler)_ICAMAcces;
                 }
                 catch (Exception ex)
                 {
@@ -218,10 +218,9 @@ namespace NorvaRix
                 else
                 {
                     Cursor.Current = Cursors.Default;
-                    System.Exception ex = new System.Exception("Connection to TDM failed, please check " + iniFilePathName);
                     // Thrown into the outer catch below, which shows the message and rethrows, so
                     // construction of the dialog fails.
-                    throw ex;
+                    throw new System.Exception("Connection to TDM failed, please check " + iniFilePathName);
                 }
 
             }
@@ -501,9 +500,9 @@ namespace NorvaRix
                     Cursor.Current = Cursors.WaitCursor;
                     // For example, a temp directory "tmp" and tool ID "4711" give "tmp\4711.xml".
                     // If GetTempDirectory failed, sTempDir is empty and the file name is relative.
-                    StringBuilder sbToolXML = new StringBuilder(System.IO.Path.Combine(sTempDir, sToolID + ".xml"));
+                    string sToolXML = System.IO.Path.Combine(sTempDir, sToolID + ".xml");
 
-                    _TDM2CAMUtil.SaveToolAsXML(sbToolXML.ToString(), iTechGuideToUse, _sToollistId, _sToollistPos);
+                    _TDM2CAMUtil.SaveToolAsXML(sToolXML, iTechGuideToUse, _sToollistId, _sToollistPos);
 
                     //get custom parameters from TDMCAM.DLL necessary for CAM creation
                     string sCADID = _TDM2CAMUtil.GetCADId();
@@ -511,7 +510,7 @@ namespace NorvaRix
                     {
                         try
                         {
-                            CreateCAMTool(sToolID, sCADID, sbToolXML.ToString(), _SolidDir);
+                            CreateCAMTool(sToolID, sCADID, sToolXML, _SolidDir);
                         }
                         catch (System.Exception ex)
                         {
@@ -520,7 +519,7 @@ namespace NorvaRix
                     }
                     else if (_ICAMAcces != null)
                     {
-                        _ICAMAcces.CreateCAMTool(sToolID, sCADID, sbToolXML.ToString(), _SolidDir);
+                        _ICAMAcces.CreateCAMTool(sToolID, sCADID, sToolXML, _SolidDir);
                     }
 
                 }
@@ -673,8 +672,7 @@ namespace NorvaRix
                 // Bitmap(string) keeps the file open for as long as the image exists, so the
                 // old one is disposed.
                 if (Tool2DGraphic.Image != null) Tool2DGraphic.Image.Dispose();
-                Bitmap theImage = new Bitmap(sFile);
-                Tool2DGraphic.Image = theImage;
+                Tool2DGraphic.Image = new Bitmap(sFile);
             }
             catch (Exception)
             {
@@ -1116,16 +1114,13 @@ namespace NorvaRix
                 //ToolNB/CutTime if available
                 if (ToolListGridView.Columns.Contains("ToolNb"))
                 {
-                    string sDisp = "";
-                    sDisp = lUsedToolNbs[iCntr].ToString();
-                    ToolListGridView.Rows[iCntr].Cells["ToolNb"].Value = sDisp;
+                    ToolListGridView.Rows[iCntr].Cells["ToolNb"].Value = lUsedToolNbs[iCntr].ToString();
                 }
                 if (ToolListGridView.Columns.Contains("ToolCutTime"))
                 {
                     // double.ToString uses the current culture, so this may hold a decimal comma.
                     // ToolListCreate_Click turns it back into a dot before parsing.
-                    string sDouble = lUsedToolCutTimes[iCntr].ToString();
-                    ToolListGridView.Rows[iCntr].Cells["ToolCutTime"].Value = sDouble;
+                    ToolListGridView.Rows[iCntr].Cells["ToolCutTime"].Value = lUsedToolCutTimes[iCntr].ToString();
                 }
             }
         }
@@ -1191,7 +1186,7 @@ namespace NorvaRix
                 lToolIDList.Add(sToolID);
                 lToolNbList.Add(sToolNb);
                 // Every tool gets the same value 2.
-                lToolAPList.Add((short) 2);
+                lToolAPList.Add(2);
                 lToolCutTimeList.Add(cutTime);
 
                 double dCutTime = Double.Parse(cutTime, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.NumberFormatInfo.InvariantInfo);
