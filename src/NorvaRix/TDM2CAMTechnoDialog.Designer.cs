@@ -26,7 +26,7 @@ namespace NorvaRix
             this.ToolMaterial = new System.Windows.Forms.Label();
             this.ToolID = new System.Windows.Forms.Label();
             this.ToolTechnoDataGrid = new System.Windows.Forms.DataGridView();
-            this.button2 = new System.Windows.Forms.Button();
+            this.ApplyButton = new System.Windows.Forms.Button();
             this.groupBoxPart.SuspendLayout();
             this.groupBoxToolDetails.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ToolTechnoDataGrid)).BeginInit();
@@ -126,26 +126,26 @@ namespace NorvaRix
             this.ToolTechnoDataGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.ToolTechnoDataGrid_CellDoubleClick);
             this.ToolTechnoDataGrid.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.ToolTechnoDataGrid_CellMouseClick);
             // 
-            // button2
+            // ApplyButton
             // 
-            this.button2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button2.Location = new System.Drawing.Point(613, 246);
-            this.button2.MaximumSize = new System.Drawing.Size(60, 25);
-            this.button2.MinimumSize = new System.Drawing.Size(60, 25);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(60, 25);
-            this.button2.TabIndex = 0;
-            this.button2.Text = "Ok";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.ApplyButton_Click);
+            this.ApplyButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.ApplyButton.Location = new System.Drawing.Point(613, 246);
+            this.ApplyButton.MaximumSize = new System.Drawing.Size(60, 25);
+            this.ApplyButton.MinimumSize = new System.Drawing.Size(60, 25);
+            this.ApplyButton.Name = "ApplyButton";
+            this.ApplyButton.Size = new System.Drawing.Size(60, 25);
+            this.ApplyButton.TabIndex = 0;
+            this.ApplyButton.Text = "Ok";
+            this.ApplyButton.UseVisualStyleBackColor = true;
+            this.ApplyButton.Click += new System.EventHandler(this.ApplyButton_Click);
             // 
             // TDM2CAMTechnoDialog
             // 
-            this.AcceptButton = this.button2;
+            this.AcceptButton = this.ApplyButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(686, 278);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.ApplyButton);
             this.Controls.Add(this.ToolTechnoDataGrid);
             this.Controls.Add(this.groupBoxToolDetails);
             this.Controls.Add(this.groupBoxPart);
@@ -176,6 +176,6 @@ namespace NorvaRix
         private System.Windows.Forms.Label ToolMaterial;
         private System.Windows.Forms.Label ToolID;
         private System.Windows.Forms.DataGridView ToolTechnoDataGrid;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button ApplyButton;
     }
 }

@@ -18,7 +18,7 @@ namespace NorvaRix
         private EvmeVanity _TDM2CAMUtil;
         private CAMUtility _CAMUtility;
         private System.Configuration.Configuration _config;
-        private ITDM2CAMAccess _ICAMAcces;
+        private ITDM2CAMAccess _ICAMAccess;
         private DataTable _FeedsSpeedsTable;
 
         public Func<string> GetPartMaterial1 { get; set; }
@@ -30,8 +30,8 @@ namespace NorvaRix
         {
         }
 
-        public TDM2CAMTechnoDialog(object iCAMOject) :
-            this(null, iCAMOject)
+        public TDM2CAMTechnoDialog(object iCAMObject) :
+            this(null, iCAMObject)
         {
         }
 
@@ -41,7 +41,7 @@ namespace NorvaRix
 
         }
 
-        public TDM2CAMTechnoDialog(EvmeVanity tdm2CAMUtil, object iCAMOject)
+        public TDM2CAMTechnoDialog(EvmeVanity tdm2CAMUtil, object iCAMObject)
         {
             // -1 means no row is chosen. It is set before InitializeComponent so that it holds
             // even if construction fails, and only updateDialogData or a grid click changes it.
@@ -52,7 +52,7 @@ namespace NorvaRix
                 try
                 {
                     _CAMUtility = new CAMUtility();
-                    _ICAMAcces = _CAMUtility;
+                    _ICAMAccess = _CAMUtility;
                 }
                 catch (Exception ex)
                 {
@@ -60,11 +60,11 @@ namespace NorvaRix
                     // Without the CAM utility the dialog can't work, so construction fails.
                     throw;
                 }
-                if (iCAMOject != null)
+                if (iCAMObject != null)
                 {
                     // The CAM object is handed over before the configuration, so SetConfiguration
                     // works on the object given by the caller.
-                    _CAMUtility.SetCAMObject(ref iCAMOject);
+                    _CAMUtility.SetCAMObject(ref iCAMObject);
                 }
                 try
                 {
@@ -72,7 +72,7 @@ namespace NorvaRix
                     _config =
                         ConfigurationManager.OpenExeConfiguration(
                         this.GetType().Assembly.Location);
-                    _ICAMAcces.SetConfiguration(ref _config);
+                    _ICAMAccess.SetConfiguration(ref _config);
                 }
                 catch (Exception ex)
                 {
@@ -211,9 +211,9 @@ namespace NorvaRix
 		        }
 	        }
 	        List<Tuple<string, string, string>> lstToolMat = new List<Tuple<string, string, string>>();
-	        short dbKeyToolMat =0;
-	        string queryToolMat="", queryToolMatName="";
-	        _TDM2CAMUtil.GetToolDetails("","",ref lstToolMat, ref dbKeyToolMat, ref queryToolMat, ref queryToolMatName, "CutGrade");
+	        short iToolClassType =0;
+	        string sDestClassID="", sDestClassGroupId="";
+	        _TDM2CAMUtil.GetToolDetails("","",ref lstToolMat, ref iToolClassType, ref sDestClassID, ref sDestClassGroupId, "CutGrade");
 	        if (lstToolMat.Count > 0)
 	        {
                 _ToolMat = lstToolMat[0].Item3;  // use friendly name here

@@ -20,7 +20,7 @@ namespace NorvaRix
     public class TDM2CAMToolDialog : Form
     {
         EvmeVan.EvmeVanity _TDM2CAMUtil;
-        ITDM2CAMAccess _ICAMAcces;
+        ITDM2CAMAccess _ICAMAccess;
         ITDM2CAMTurnToolHandler _ITurnToolHandler;
         ITDM2CAMFeedsAndSpeedsHandler _IFeedsAndSpeedsHandler;
         ITDM2CAMRotationalToolHandler _IRotationalToolHandler;
@@ -54,9 +54,9 @@ namespace NorvaRix
         }
 
         /// <summary>
-        /// iCAMOject may be null. It can then be set later through SetCAMObject.
+        /// iCAMObject may be null. It can then be set later through SetCAMObject.
         /// </summary>
-        public TDM2CAMToolDialog(object iCAMOject)
+        public TDM2CAMToolDialog(object iCAMObject)
         {
             try
             {
@@ -71,7 +71,7 @@ namespace NorvaRix
                 try
                 {
                     // On failure construction fails, as without a database connection.
-                    _ICAMAcces = new TDM2CAMUtil.CAMUtility();
+                    _ICAMAccess = new TDM2CAMUtil.CAMUtility();
                 }
                 catch (Exception ex)
                 {
@@ -79,15 +79,15 @@ namespace NorvaRix
                     throw;
                 } 
 
-                if (iCAMOject != null)
-                    _ICAMAcces.SetCAMObject(ref iCAMOject);
+                if (iCAMObject != null)
+                    _ICAMAccess.SetCAMObject(ref iCAMObject);
 
                 try
                 {
                     // A cast to an interface the access object does not implement throws
                     // InvalidCastException. The catch then removes the matching tab, so each tab
                     // exists only when its handler is available.
-                    _IRotationalToolHandler = (ITDM2CAMRotationalToolHandler)_ICAMAcces;
+                    _IRotationalToolHandler = (ITDM2CAMRotationalToolHandler)_ICAMAccess;
                 }
                 catch (Exception ex)
                 {
@@ -97,7 +97,7 @@ namespace NorvaRix
 
                 try
                 {
-                    _ITurnToolHandler = (ITDM2CAMTurnToolHandler)_ICAMAcces;
+                    _ITurnToolHandler = (ITDM2CAMTurnToolHandler)_ICAMAccess;
                 }
                 catch (Exception ex)
                 {
@@ -107,7 +107,7 @@ namespace NorvaRix
 
                 try
                 {
-                    _IToolListHandler = (ITDM2CAMToolListHandler)_ICAMAcces;
+                    _IToolListHandler = (ITDM2CAMToolListHandler)_ICAMAccess;
                 }
                 catch (Exception ex)
                 {
@@ -117,7 +117,7 @@ namespace NorvaRix
 
                 try
                 {
-                    _IToolListImportHandler = (ITDM2CAMToolListImportHandler)_ICAMAcces;
+                    _IToolListImportHandler = (ITDM2CAMToolListImportHandler)_ICAMAccess;
                 }
                 catch (Exception ex)
                 {
@@ -130,7 +130,7 @@ namespace NorvaRix
                 {
                     // No tab depends on this handler. When the cast fails the field stays null,
                     // and tool creation passes no cutting data index (-1).
-                    _IFeedsAndSpeedsHandler = (ITDM2CAMFeedsAndSpeedsHandler)_ICAMAcces;
+                    _IFeedsAndSpeedsHandler = (ITDM2CAMFeedsAndSpeedsHandler)_ICAMAccess;
                 }
                 catch (Exception ex)
                 {
@@ -143,7 +143,7 @@ namespace NorvaRix
                     // OpenExeConfiguration with a path opens that path plus ".config". This reads
                     // the settings file of this assembly, not the host executable.
                     _config = ConfigurationManager.OpenExeConfiguration(GetType().Assembly.Location);
-                    _ICAMAcces.SetConfiguration(ref _config);
+                    _ICAMAccess.SetConfiguration(ref _config);
                 }
                 catch (System.Exception ex)
                 {
@@ -188,7 +188,7 @@ namespace NorvaRix
                 string sLibrarian = "";
 
                 // These module names are passed on to InitializeMapping below.
-                _ICAMAcces.GetModuleName(ref sPrincipalUG, ref sLibrarian);
+                _ICAMAccess.GetModuleName(ref sPrincipalUG, ref sLibrarian);
 
                 _TDM2CAMUtil.DebugWrite("connecting to DB using " + iniFilePathName);
                 if (_TDM2CAMUtil.ConntectToDB(iniFilePathName))
@@ -285,7 +285,7 @@ namespace NorvaRix
                     _CAMClass_Button.Add(lBtn[iCntr], sCT);
                     ToolTip tt = new ToolTip();
                     tt.SetToolTip(lBtn[iCntr], sCT);
-                    lBtn[iCntr].Image = _ICAMAcces.GetClassIcon(sCT);
+                    lBtn[iCntr].Image = _ICAMAccess.GetClassIcon(sCT);
                 }
                 else
                 {
@@ -331,7 +331,7 @@ namespace NorvaRix
                     _CAMClass_Button.Add(lBtn[iCntr], sCT);
                     ToolTip tt = new ToolTip();
                     tt.SetToolTip(lBtn[iCntr], sCT);
-                    lBtn[iCntr].Image = _ICAMAcces.GetClassIcon(sCT);
+                    lBtn[iCntr].Image = _ICAMAccess.GetClassIcon(sCT);
                 }
                 else
                 {
@@ -356,7 +356,7 @@ namespace NorvaRix
 
                 List<string> lFriendClasses = new List<string>();
                 // The same result list is passed for the selected class and for each friend class.
-                _ICAMAcces.GetFriendClasses(_selectedDestGroupID, ref lFriendClasses);
+                _ICAMAccess.GetFriendClasses(_selectedDestGroupID, ref lFriendClasses);
 
 
                 foreach (string sClass in lFriendClasses)
@@ -430,9 +430,9 @@ namespace NorvaRix
                 }
 
             }
-            else if (_ICAMAcces != null)
+            else if (_ICAMAccess != null)
             {
-                _ICAMAcces.GetTempDirectory(ref sTempDir);
+                _ICAMAccess.GetTempDirectory(ref sTempDir);
             }
 
             if (_TDM2CAMUtil.IsConnected())
@@ -463,9 +463,9 @@ namespace NorvaRix
                     if (_IFeedsAndSpeedsHandler != null)
                     {
                         List<string> lTechGuides = new List<string>();
-                        string sCUG = "";
-                        string sCLEI = "";
-                        _TDM2CAMUtil.GetLoadedCAMClass(ref sCUG, ref sCLEI);
+                        string sCAMClass = "";
+                        string sCAMSubClass = "";
+                        _TDM2CAMUtil.GetLoadedCAMClass(ref sCAMClass, ref sCAMSubClass);
                         if (_IFeedsAndSpeedsHandler.showFeedsAndSpeedsDialogInToolCreationDialog())
                         {
                             if (sLastU != "" && sLastU != "NONE")
@@ -485,7 +485,7 @@ namespace NorvaRix
                             }
                             else
                             {
-                                TDM2CAMTechnoDialog tdm2CAMTechnoDialog = new TDM2CAMTechnoDialog(_TDM2CAMUtil, _ICAMAcces.GetCAMObject());
+                                TDM2CAMTechnoDialog tdm2CAMTechnoDialog = new TDM2CAMTechnoDialog(_TDM2CAMUtil, _ICAMAccess.GetCAMObject());
                                 if (GetPartMaterial1 != null)
                                     tdm2CAMTechnoDialog.GetPartMaterial1 = GetPartMaterial1;
                                 if (GetPartMaterial2 != null)
@@ -517,9 +517,9 @@ namespace NorvaRix
                             MessageBox.Show("invoke CreateCAMTool failed! Message: " + ex.Message);
                         }
                     }
-                    else if (_ICAMAcces != null)
+                    else if (_ICAMAccess != null)
                     {
-                        _ICAMAcces.CreateCAMTool(sToolID, sCADID, sToolXML, _SolidDir);
+                        _ICAMAccess.CreateCAMTool(sToolID, sCADID, sToolXML, _SolidDir);
                     }
 
                 }
@@ -623,11 +623,11 @@ namespace NorvaRix
             ToolDetailsGridView.Rows.Clear();
 
             List<Tuple<string, string, string>> lParameter = new List<Tuple<string, string, string>>();
-            short sUnit = 0;
+            short iToolClassType = 0;
             string sDestClassID = "";
-            string sLastUsed = "";
+            string sDestClassGroupId = "";
 
-            _TDM2CAMUtil.GetToolDetails(_sToollistId, _sToollistPos, ref lParameter, ref sUnit, ref sDestClassID, ref sLastUsed, "");
+            _TDM2CAMUtil.GetToolDetails(_sToollistId, _sToollistPos, ref lParameter, ref iToolClassType, ref sDestClassID, ref sDestClassGroupId, "");
 
             int iCntr = 0;
             foreach (Tuple<string, string, string> tp in lParameter)
@@ -1129,12 +1129,12 @@ namespace NorvaRix
         {
             //get parameter from TDM
             List<Tuple<string, string, string>> lParameter = new List<Tuple<string, string, string>>();
-            short sUnit = 0;
+            short iToolClassType = 0;
             string sDestClassID = "";
-            string sLastUsed = "";
+            string sDestClassGroupId = "";
             // Uses the current list ID and position, so the values follow the list context of the
             // last row entered.
-            _TDM2CAMUtil.GetToolDetails(_sToollistId, _sToollistPos, ref lParameter, ref sUnit, ref sDestClassID, ref sLastUsed, "");
+            _TDM2CAMUtil.GetToolDetails(_sToollistId, _sToollistPos, ref lParameter, ref iToolClassType, ref sDestClassID, ref sDestClassGroupId, "");
             // Only parameters whose Item1 equals a column name are shown, with Item3 as the cell
             // value.
             if (0 < lParameter.Count)
@@ -1214,9 +1214,9 @@ namespace NorvaRix
                                     ref lToolIDList, ref lToolAPList, ref lToolNbList, ref lToolCutTimeList);
         }
 
-        public void SetCAMObject(object iCAMOject)
+        public void SetCAMObject(object iCAMObject)
         {
-            _ICAMAcces.SetCAMObject(ref iCAMOject);
+            _ICAMAccess.SetCAMObject(ref iCAMObject);
         }
 
         public string GetAppSetting(Configuration config, string key)

@@ -193,7 +193,7 @@ namespace TDM2CAM.Tests
                 iRows = grid.RowCount;
                 Call(techno, "ToolTechnoDataGrid_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(0, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                 Call(techno, "ToolTechnoDataGrid_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
-                Get<Button>(techno, "button2").PerformClick();
+                Get<Button>(techno, "ApplyButton").PerformClick();
             });
 
             Assert.Equal(3, iRows);
