@@ -362,15 +362,15 @@ namespace EvmeVan
             sSystemData = "[" + sDBServerName + "/" + sIXVANORInstance + "] " + sUserID + " [" + sIXVANORVersion + "]";
         }
 
-        public void SaveToolAsXML(string XMLFileName, int seletedTechnoIndex, string sToolList, string sToolListPos)
+        public void SaveToolAsXML(string XMLFileName, int selectedTechnoIndex, string sToolList, string sToolListPos)
         {
             if (null != _CAMToolParaUtility)
             {
-                _CAMToolParaUtility.SaveToolAsXML(XMLFileName, seletedTechnoIndex, sToolList, sToolListPos);
+                _CAMToolParaUtility.SaveToolAsXML(XMLFileName, selectedTechnoIndex, sToolList, sToolListPos);
             }
         }
 
-        public void GetToolParameter(ref List<KeyValuePair<string, string>> listParameters, int iCategory, int seletedTechnoIndex)
+        public void GetToolParameter(ref List<KeyValuePair<string, string>> listParameters, int iCategory, int selectedTechnoIndex)
         {
             Dictionary<string, MappingVal> map = new Dictionary<string, MappingVal>();
 
@@ -392,11 +392,11 @@ namespace EvmeVan
                     foreach (KeyValuePair<int, ClrTlsExtWrapper.MappingValPart> kv2 in dict)
                     {
                         // Category SANDF holds cutting data per technology index, so only the part
-                        // whose key equals seletedTechnoIndex is used; other categories take the
+                        // whose key equals selectedTechnoIndex is used; other categories take the
                         // last part.
                         if ((int)eMappingCategory.SANDF == sParameterSetup.Category)
                         {
-                            if (seletedTechnoIndex == kv2.Key)
+                            if (selectedTechnoIndex == kv2.Key)
                             {
                                 sParameterValue = kv2.Value.sVal;
                             }

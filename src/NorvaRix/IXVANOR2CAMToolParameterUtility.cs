@@ -36,10 +36,10 @@ namespace NorvaRix
 
         /// <summary>
         /// Writes the whole import file in one pass, creating or overwriting XMLFileName. Nothing
-        /// is written if the main mapping is null. A seletedTechnoIndexKey of -1 matches no
+        /// is written if the main mapping is null. A selectedTechnoIndexKey of -1 matches no
         /// speed-and-feed set unless a part has key -1.
         /// </summary>
-        public void SaveToolAsXML(string XMLFileName,int seletedTechnoIndexKey=-1,string sToolList="",string sToolListPos="")
+        public void SaveToolAsXML(string XMLFileName,int selectedTechnoIndexKey=-1,string sToolList="",string sToolListPos="")
         {
             if (_mapping != null)
             {
@@ -71,10 +71,10 @@ namespace NorvaRix
                 xmlWriter.WriteStartElement(sDestToolName);
 
                 //generate in which unit system
-                int proertyUnit = _mapping.GetMetricOrInch();
+                int propertyUnit = _mapping.GetMetricOrInch();
                 string unitTag = "English";
                 // Only the value 1 means metric. Any other value is written as English.
-                if (1 == proertyUnit)
+                if (1 == propertyUnit)
                 {
                     unitTag = "Metric";
                 }
@@ -91,7 +91,7 @@ namespace NorvaRix
                 foreach (KeyValuePair<string, MappingVal> destParameter in destParameterMap)
                 {
                     //e.g. spindle_speed
-                    string destParamterName = destParameter.Key;
+                    string destParameterName = destParameter.Key;
                     string sValue = "";
                     //e.g. N up to 17 in case of SandF and TAP_TYPE where Key==0 in case of cutter definition
                     MappingVal destParameterMappedVal = destParameter.Value;
@@ -102,7 +102,7 @@ namespace NorvaRix
                     {
                         if ((int)eMappingCategory.SANDF == destParameterMappedVal.Category)
                         {
-                            if (seletedTechnoIndexKey == valPart.Key)
+                            if (selectedTechnoIndexKey == valPart.Key)
                             {
                                 sValue = valPart.Value.sVal;
                             }
@@ -116,7 +116,7 @@ namespace NorvaRix
                     // are left out of the file rather than written as empty elements.
                     if (sValue != "")
                     {
-                        xmlWriter.WriteElementString(destParamterName, null, sValue);
+                        xmlWriter.WriteElementString(destParameterName, null, sValue);
                     }
                 }
 
@@ -144,7 +144,7 @@ namespace NorvaRix
                             // The selected marker is an attribute, so it must be written before
                             // any child element of the row. This only works because "Key" is
                             // column 0.
-                            if (cellVal == seletedTechnoIndexKey.ToString())
+                            if (cellVal == selectedTechnoIndexKey.ToString())
                             {
                                 xmlWriter.WriteAttributeString("selected", "true");
                             }
@@ -244,7 +244,7 @@ namespace NorvaRix
                 foreach (KeyValuePair<string, MappingVal> destParameter in destParameterMap)
                 {
                     //e.g. spindle_speed
-                    string destParamterName = destParameter.Key;
+                    string destParameterName = destParameter.Key;
                     string sValue = "";
                     //e.g. N up to 17 in case of SandF and TAP_TYPE where Key==0 in case of cutter definition
                     MappingVal destParameterMappedVal = destParameter.Value;
@@ -252,16 +252,15 @@ namespace NorvaRix
                     if ((int)eMappingCategory.SANDF == destParameterMappedVal.Category)
                     {
                         int destParameterrowTableRowCount = 0;
-                        string destTechParamterName = destParamterName;
 
-                        if (!table.Columns.Contains(destTechParamterName))
+                        if (!table.Columns.Contains(destParameterName))
                         {
                             //add only missing of parameters if it is a initializing call on a clear new table
                             if (false == bInitTable)
                             { 
                                 continue;
                             }
-                            table.Columns.Add(destTechParamterName);
+                            table.Columns.Add(destParameterName);
                         }
 
                         Dictionary<int, MappingValPart> destParameterMappedValMap = destParameterMappedVal.Val;
@@ -294,7 +293,7 @@ namespace NorvaRix
                             // The row index doubles as the Key value, so Key n always sits in row
                             // n.
                             table.Rows[destParameterrowTableRowCount]["Key"] = destParameterrowTableRowCount;
-                            table.Rows[destParameterrowTableRowCount][destTechParamterName] = sValue;
+                            table.Rows[destParameterrowTableRowCount][destParameterName] = sValue;
                             destParameterrowTableRowCount++;
                         }
                     }

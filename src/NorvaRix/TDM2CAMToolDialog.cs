@@ -390,7 +390,7 @@ namespace NorvaRix
                 ToolListGridView.CurrentCell = null;
                 // The cells hold strings, so the order is textual: "10" sorts before "9".
                 ToolListGridView.Sort(ToolListGridView.Columns["_Id"], ListSortDirection.Ascending);
-                ResetToolDeatils();
+                ResetToolDetails();
             }
             catch (Exception ex)
             {
@@ -590,7 +590,7 @@ namespace NorvaRix
             else
             {
                 // Passing false keeps the typed text while details and picture are cleared.
-                ResetToolDeatils(false);
+                ResetToolDetails(false);
                 ToolListGridView.Rows.Clear();
             }
         }
@@ -647,7 +647,7 @@ namespace NorvaRix
             SetButtonActive(bToSet);
         }
 
-        private void ResetToolDeatils(bool ResetModeTextBox = true)
+        private void ResetToolDetails(bool ResetModeTextBox = true)
         {
             if (ResetModeTextBox) ToolIdTextBox.Text = "";
             ToolDetailsGridView.Rows.Clear();
@@ -706,7 +706,7 @@ namespace NorvaRix
         {
             ToolListGridView.Rows.Clear();
             SetButtonActive(null);
-            ResetToolDeatils();
+            ResetToolDetails();
 
             // Removed pages can never be selected, so only pages whose handler exists reach their
             // case.
@@ -962,7 +962,7 @@ namespace NorvaRix
                     LoadTool();
                 }
                 else
-                    ResetToolDeatils();
+                    ResetToolDetails();
             }
             catch (Exception ex)
             {
