@@ -302,9 +302,9 @@ namespace NorvaRix
 
         void ApplySelectedFeedsAndSpeeds()
         {
-	        // Nur setzen falls die Daten nicht an vor hand sind.
+	        // Only set when the cutting data were not chosen at import.
             if (_CAMUtility.showFeedsAndSpeedsDialogInToolCreationDialog() == false) { 
-                // hier muss aus der Tabelle ische Feedsspeeds gezogen werden.
+                // The chosen row's feeds and speeds are read from the loaded tool.
                 List<KeyValuePair<string,string>> ftpPairVector = new List<KeyValuePair<string,string>>();
                 _TDM2CAMUtil.GetToolParameter(ref ftpPairVector, (int)eMappingCategory.SANDF, _SelectedFeedSpeedIndex);
                 _CAMUtility.ApplyFeedsAndSpeedsToCAMOperation(ftpPairVector);

@@ -977,7 +977,7 @@ namespace NorvaRix
         /// </summary>
         private void TLListComboBox_TextChanged(object sender, EventArgs e)
         {
-            //if list selected, updat tool list grid and workpiece / NC Program texts for selected tool list
+            //if list selected, update tool list grid and workpiece / NC Program texts for selected tool list
             //TLListComboBox is only populated with filtered values so no need to filter.
             string sToollistId = TLListComboBox.Text;
             if (TLListComboBox.Items.Contains(sToollistId))
