@@ -26,7 +26,7 @@ namespace TDM2CAMHost
             try
             {
                 if (args.Length > 1 && args[1] == "speeds")
-                    Application.Run(new TDM2CAMTechnoDialog((object)document));
+                    Application.Run(new TDM2CAMTechnoDialog(document));
                 else
                     Application.Run(new TDM2CAMToolDialog(document));
             }

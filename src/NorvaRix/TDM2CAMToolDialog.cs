@@ -647,9 +647,9 @@ namespace NorvaRix
             SetButtonActive(bToSet);
         }
 
-        private void ResetToolDetails(bool ResetModeTextBox = true)
+        private void ResetToolDetails(bool ResetToolIdTextBox = true)
         {
-            if (ResetModeTextBox) ToolIdTextBox.Text = "";
+            if (ResetToolIdTextBox) ToolIdTextBox.Text = "";
             ToolDetailsGridView.Rows.Clear();
             if (Tool2DGraphic.Image != null) Tool2DGraphic.Image.Dispose();
             Tool2DGraphic.Image = null;

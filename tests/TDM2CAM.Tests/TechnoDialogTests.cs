@@ -13,7 +13,7 @@ namespace TDM2CAM.Tests
     {
         static TDM2CAMTechnoDialog ShowTechnoDialog(CAMDocument document)
         {
-            TDM2CAMTechnoDialog dialog = new TDM2CAMTechnoDialog((object)document);
+            TDM2CAMTechnoDialog dialog = new TDM2CAMTechnoDialog(document);
             dialog.Show();
             Application.DoEvents();
             return dialog;
@@ -78,7 +78,7 @@ namespace TDM2CAM.Tests
         public void HostCallbacksGiveThePartMaterials()
         {
             NewDatabase();
-            TDM2CAMTechnoDialog dialog = new TDM2CAMTechnoDialog((object)OpenPart());
+            TDM2CAMTechnoDialog dialog = new TDM2CAMTechnoDialog(OpenPart());
             dialog.GetPartMaterial1 = () => "M1";
             dialog.GetPartMaterial2 = () => { throw new System.InvalidOperationException("no material"); };
             dialog.GetPartMaterial3 = () => "M3";
